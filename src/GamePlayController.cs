@@ -181,7 +181,7 @@ public class GamePlayController : MonoBehaviour {
 			{
 				TutorialHandObject.SetActive(false);
 			}
-			else if (tutorialShape.ShapeStatusValue == ShapItemController.ShapeStatus.initial)
+			else if (tutorialShape.ShapeStatusValue == ShapItemController.ShapeStatus.normal)
 			{
 				TutorialHandObject.SetActive(true);
 			}
@@ -224,7 +224,7 @@ public class GamePlayController : MonoBehaviour {
 			{
 				TutorialHandObject.SetActive(false);
 			}
-			else if (tutorialShape.ShapeStatusValue == ShapItemController.ShapeStatus.initial)
+			else if (tutorialShape.ShapeStatusValue == ShapItemController.ShapeStatus.normal)
 			{
 				TutorialHandObject.SetActive(true);
 			}
