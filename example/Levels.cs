@@ -71,6 +71,9 @@ public static class Levels
 		main.RestorePurchaseButton = main.transform.Find ("Restore").gameObject;
 		main.AboutUsPanelObject = Panel<AboutUsPanelController> ("AboutUsPanel", main.transform, "About").gameObject;
 		main.ExitPanelObject = Panel<ExitPanelController> ("ExitPanel", main.transform, "Exit").gameObject;
+		GameObject languages = Node ("LanguageList", main.transform);
+		languages.AddComponent<UIPopupList> ();
+		languages.AddComponent<LanguageSelection> ();
 	}
 
 	static void Play ()
