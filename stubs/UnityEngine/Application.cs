@@ -187,7 +187,7 @@ namespace UnityEngine
 		internal string action, type;
 		readonly Dictionary<string, object> extras = new Dictionary<string, object> ();
 
-		public AndroidJavaObject (string className, params object[] args)
+		public AndroidJavaObject (string className)
 		{
 			this.className = className;
 		}

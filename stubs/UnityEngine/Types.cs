@@ -58,11 +58,6 @@ namespace UnityEngine
 		{
 			return new Vector3 (a.x * d, a.y * d, a.z * d);
 		}
-
-		public override string ToString ()
-		{
-			return "(" + x + ", " + y + ", " + z + ")";
-		}
 	}
 
 	public struct Quaternion
@@ -119,17 +114,12 @@ namespace UnityEngine
 
 	public static class Random
 	{
-		static System.Random random = new System.Random ();
+		static readonly System.Random random = new System.Random ();
 
 		/// <summary>An integer from min up to but not including max.</summary>
 		public static int Range (int min, int max)
 		{
 			return random.Next (min, max);
-		}
-
-		public static void InitState (int seed)
-		{
-			random = new System.Random (seed);
 		}
 	}
 }
