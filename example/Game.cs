@@ -131,10 +131,12 @@ public static class Game
 		foreach (GameObject o in Host.Objects) {
 			if (!o.activeInHierarchy || Under (o, "BlockGrid") || Under (o, "ShapeItemPanel"))
 				continue;
-			if (o.GetComponent<UILabel> ())
-				labels.Append (" " + o.name + "=" + o.GetComponent<UILabel> ().text);
-			if (o.GetComponent<UISprite> () && !string.IsNullOrEmpty (o.GetComponent<UISprite> ().spriteName))
-				sprites.Append (" " + o.name + "=" + o.GetComponent<UISprite> ().spriteName);
+			UILabel label = o.GetComponent<UILabel> ();
+			UISprite sprite = o.GetComponent<UISprite> ();
+			if (label)
+				labels.Append (" " + o.name + "=" + label.text);
+			if (sprite && !string.IsNullOrEmpty (sprite.spriteName))
+				sprites.Append (" " + o.name + "=" + sprite.spriteName);
 			if (o.GetComponent<UIButton> ())
 				buttons.Append (" " + o.name);
 		}
@@ -160,9 +162,9 @@ public static class Game
 			screen.AppendLine ();
 		}
 		screen.AppendLine ("tray:");
+		ShapItemController[] slots = { Slot (1), Slot (2), Slot (3) };
 		for (int row = 0; row < GameConstant.SHAPE_MAX_SIZE; row++) {
-			for (int slot = 1; slot <= 3; slot++) {
-				ShapItemController shape = Slot (slot);
+			foreach (ShapItemController shape in slots) {
 				for (int col = 0; col < GameConstant.SHAPE_MAX_SIZE; col++)
 					screen.Append (shape == null ? ' ' : shape.IsExistTile (row, col) ? '#' : '.');
 				screen.Append ("   ");
