@@ -39,18 +39,22 @@ public static class Game
 		string[] words = command.Split (new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 		float seconds = 1;
 		string verb = words.Length > 0 ? words [0] : "";
+		int row, col;
+		float wait;
 		if (verb == "tap" && words.Length == 2)
 			Tap (words [1]);
 		else if (verb == "key" && words.Length == 2 && words [1] == "escape")
 			Host.PressKey (KeyCode.Escape);
-		else if (verb == "press" && words.Length == 2)
-			Press (int.Parse (words [1]));
-		else if (verb == "move" && words.Length == 3)
-			Move (int.Parse (words [1]), int.Parse (words [2]));
+		else if (verb == "press" && words.Length == 2 && int.TryParse (words [1], out row))
+			Press (row);
+		else if (verb == "move" && words.Length == 3 && int.TryParse (words [1], out row) && int.TryParse (words [2], out col))
+			Move (row, col);
 		else if (verb == "release")
 			Release ();
-		else if (verb == "wait" && words.Length == 2)
-			seconds += float.Parse (words [1], CultureInfo.InvariantCulture);
+		else if (verb == "pick" && words.Length == 3)
+			Pick (words [1], words [2]);
+		else if (verb == "wait" && words.Length == 2 && float.TryParse (words [1], NumberStyles.Float, CultureInfo.InvariantCulture, out wait))
+			seconds += wait;
 		else
 			Host.Print ("unknown command: " + command);
 		Host.Run (seconds);
@@ -64,6 +68,15 @@ public static class Game
 			Host.Send (button, "OnClick");
 		else
 			Host.Print ("nothing there: " + name);
+	}
+
+	static void Pick (string name, string item)
+	{
+		GameObject list = Host.Objects.FirstOrDefault (o => o.name == name && o.activeInHierarchy && o.GetComponent<UIPopupList> ());
+		if (list && list.GetComponent<UIPopupList> ().items.Contains (item))
+			list.GetComponent<UIPopupList> ().value = item;
+		else
+			Host.Print ("nothing there: " + name + " " + item);
 	}
 
 	static void Press (int slot)
@@ -124,7 +137,7 @@ public static class Game
 	public static string Screen ()
 	{
 		StringBuilder screen = new StringBuilder ();
-		StringBuilder labels = new StringBuilder ("labels:"), sprites = new StringBuilder ("sprites:"), buttons = new StringBuilder ("buttons:");
+		StringBuilder labels = new StringBuilder ("labels:"), sprites = new StringBuilder ("sprites:"), lists = new StringBuilder ("lists:"), buttons = new StringBuilder ("buttons:");
 		screen.Append ("== level " + Application.loadedLevel + " | banner: " + (AdmobAd.Instance ().BannerShown ? "shown" : "none"));
 		if (SoundController.Instance)
 			screen.Append (" | music: " + (SoundController.Instance.BackMusicAudio.mute ? "muted" : "on"));
@@ -133,10 +146,13 @@ public static class Game
 				continue;
 			UILabel label = o.GetComponent<UILabel> ();
 			UISprite sprite = o.GetComponent<UISprite> ();
+			UIPopupList list = o.GetComponent<UIPopupList> ();
 			if (label)
 				labels.Append (" " + o.name + "=" + label.text);
 			if (sprite && !string.IsNullOrEmpty (sprite.spriteName))
 				sprites.Append (" " + o.name + "=" + sprite.spriteName);
+			if (list)
+				lists.Append (" " + o.name + "=" + list.value + " (" + string.Join (", ", list.items) + ")");
 			if (o.GetComponent<UIButton> ())
 				buttons.Append (" " + o.name);
 		}
@@ -146,7 +162,7 @@ public static class Game
 		GamePlayController game = GamePlayController.Instance;
 		if (game)
 			screen.Append (" | cells: " + (game.GetComponentsInChildren<BlockTileController> ().Any (t => !t.IsFillBlock && t.TileColor == GameConstant.BLOCK_MARK_COLOR_NORMAL_NIGHT) ? "night" : "day"));
-		screen.AppendLine ().AppendLine (labels.ToString ()).AppendLine (sprites.ToString ()).AppendLine (buttons.ToString ());
+		screen.AppendLine (" | language: " + Localization.language).AppendLine (labels.ToString ()).AppendLine (sprites.ToString ()).AppendLine (lists.ToString ()).AppendLine (buttons.ToString ());
 		if (game)
 			Board (game, screen);
 		return screen.ToString ();

@@ -13,6 +13,7 @@ public static class Levels
 
 	public static void Register ()
 	{
+		Localization.knownLanguages = new[] { "English", "Deutsch" };
 		Host.Level (0, Splash);
 		Host.Level (1, Menu);
 		Host.Level (2, Play);

@@ -301,13 +301,10 @@ public class JobTests : GameTest
 	[Fact]
 	public void Language_list_holds_the_known_languages_and_sets_the_picked_one ()
 	{
-		Localization.knownLanguages = new[] { "English", "Deutsch" };
-		Run ("wait 2");
-		UIPopupList list = Host.Find ("LanguageList").GetComponent<UIPopupList> ();
-		Assert.Equal (Localization.knownLanguages, list.items);
-		Assert.Equal ("English", list.value);
-		list.value = "Deutsch";
-		Assert.Equal ("Deutsch", Localization.language);
+		Assert.Contains ("LanguageList=English (English, Deutsch)", Run ("wait 2"));
+		Assert.Contains ("| language: Deutsch", Run ("pick LanguageList Deutsch"));
+		Assert.Contains ("LanguageList=Deutsch (English, Deutsch)", Run ("pick LanguageList Esperanto"));
+		Assert.Contains ("nothing there: LanguageList Esperanto", Printed);
 		Localization.language = "English";
 	}
 
