@@ -39,14 +39,14 @@ public static class Game
 		string[] words = command.Split (new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 		float seconds = 1;
 		string verb = words.Length > 0 ? words [0] : "";
-		int row, col;
+		int slot, row, col;
 		float wait;
 		if (verb == "tap" && words.Length == 2)
 			Tap (words [1]);
 		else if (verb == "key" && words.Length == 2 && words [1] == "escape")
 			Host.PressKey (KeyCode.Escape);
-		else if (verb == "press" && words.Length == 2 && int.TryParse (words [1], out row))
-			Press (row);
+		else if (verb == "press" && words.Length == 2 && int.TryParse (words [1], out slot))
+			Press (slot);
 		else if (verb == "move" && words.Length == 3 && int.TryParse (words [1], out row) && int.TryParse (words [2], out col))
 			Move (row, col);
 		else if (verb == "release")
@@ -72,9 +72,9 @@ public static class Game
 
 	static void Pick (string name, string item)
 	{
-		GameObject list = Host.Objects.FirstOrDefault (o => o.name == name && o.activeInHierarchy && o.GetComponent<UIPopupList> ());
-		if (list && list.GetComponent<UIPopupList> ().items.Contains (item))
-			list.GetComponent<UIPopupList> ().value = item;
+		UIPopupList list = Host.Objects.Where (o => o.name == name && o.activeInHierarchy).Select (o => o.GetComponent<UIPopupList> ()).FirstOrDefault (l => l);
+		if (list && list.items.Contains (item))
+			list.value = item;
 		else
 			Host.Print ("nothing there: " + name + " " + item);
 	}
