@@ -193,6 +193,7 @@ public class BlockGridController : MonoBehaviour {
 	/// </summary>
 	public void SaveBlockGrid()
 	{
+		FileStream file = null;
 		try
 		{
 			// Every tile is copied out first, so the file is written from a stable snapshot of the
@@ -207,7 +208,7 @@ public class BlockGridController : MonoBehaviour {
 				}
 			}
 			
-			FileStream file = File.Create(GameConstant.FILEPATH_GRID_DATA);
+			file = File.Create(GameConstant.FILEPATH_GRID_DATA);
 			BinaryWriter writer = new BinaryWriter(file);
 			// Save the block states
 			for (int row = 0; row < GameConstant.BLOCK_MATRIX_MAX_ROW; ++row)
@@ -224,13 +225,15 @@ public class BlockGridController : MonoBehaviour {
 			// Save Current Score
 			writer.Write(GamePlayController.Instance.CurrentScore);
 			
-			// The writer is closed only on success. If a write throws, the exception is only
-			// logged and the file handle is left open.
 			writer.Close();
 		}
 		catch (System.Exception e)
 		{
 			Debug.Log (e.Message);
+			if (file != null)
+			{
+				file.Close ();
+			}
 		}
 	}
 

@@ -68,7 +68,10 @@ public class ShapItemController : UIDragDropItem
 	
 	private void AdmobAdAgent_OnReceiveAdInterstitial()
 	{
-		OnPress(false);
+		if(ShapeStatusValue == ShapeStatus.pressed)
+		{
+			OnPress(false);
+		}
 	}
 	protected override void Update()
 	{

@@ -333,6 +333,10 @@ public class ShapeItemPanelController : MonoBehaviour
 						}
 						readArray[i] = shapeData;
 					}
+					else
+					{
+						throw new IOException("Invalid shape data");
+					}
 				}
 			}
 			ShapeDataArray = readArray;

@@ -61,7 +61,7 @@ public abstract class GameTest
 		GameSetting.SaveGameSetting ();
 	}
 
-	/// <summary>Writes a game in progress as the game saves it, then goes on to the menu, which resumes it.</summary>
+	/// <summary>Writes a game in progress as the game saves it (a shape of -1 is an empty slot), then goes on to the menu, which resumes it.</summary>
 	protected static string Resume (string[] board, int score, params int[] shapes)
 	{
 		Save (board, score, shapes);
@@ -82,9 +82,11 @@ public abstract class GameTest
 		}
 		using (BinaryWriter tray = new BinaryWriter (File.Create (GameConstant.FILEPATH_SHAPELIST_DATA)))
 			foreach (int shape in shapes) {
-				tray.Write (true);
-				tray.Write (shape);
-				tray.Write (false);
+				tray.Write (shape >= 0);
+				if (shape >= 0) {
+					tray.Write (shape);
+					tray.Write (false);
+				}
 			}
 		Settings (() => {
 			GameSetting.IsTutrialShown = true;

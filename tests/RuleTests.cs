@@ -35,7 +35,7 @@ public class RuleTests : GameTest
 	}
 
 	[Fact]
-	public void A_damaged_save_leaves_the_board_empty_and_deals_a_fresh_tray ()
+	public void A_damaged_save_or_an_empty_slot_deals_a_fresh_tray ()
 	{
 		string[] board = EmptyBoard;
 		board [0] = "#.........";
@@ -47,6 +47,10 @@ public class RuleTests : GameTest
 		Assert.Equal (EmptyBoard, Board (screen));
 		Assert.Equal (0, GamePlayController.Instance.CurrentScore);
 		Assert.Contains ("[log] Invalid shape data", Printed);
+		Assert.Equal (1, Count ("[sound] BlockCommingSound"));
+		Game.Start ();
+		screen = Resume (board, 30, 0, -1, 0);
+		Assert.Equal ("#.........", Board (screen) [0]);
 		Assert.Equal (1, Count ("[sound] BlockCommingSound"));
 	}
 
