@@ -24,8 +24,6 @@ public class LanguageSelection : MonoBehaviour
 		EventDelegate.Add(mList.onChange, delegate() { Localization.language = UIPopupList.current.value; });
 	}
 
-	static EventDelegate.Callback fd;
-
 	/// <summary>
 	/// Manually refresh the list of languages.
 	/// </summary>
