@@ -32,9 +32,9 @@ public class BlockTileController : MonoBehaviour {
 				return new Color(r, g, b, 1);
 			}
 			set {
-				r = (value).r;
-				g = (value).g;
-				b = (value).b;
+				r = value.r;
+				g = value.g;
+				b = value.b;
 			}
 		}
 	}
