@@ -44,12 +44,12 @@ public class ShapeItemPanelController : MonoBehaviour
 	/// <param name="count">Count.</param>
 	private List<Color>SelectRandomColors(int count)
 	{
-		// Draws without replacement from the first 8 colours, so count must not exceed 8 and the
+		// Draws without replacement from the palette's 8 colours, so count must not exceed 8 and the
 		// results are all different.
 		List<int> IndexCandiates = new List<int>();
 		List<Color> ResultValue = new List<Color>();
 
-		for(int i =0; i < 8; i++)
+		for(int i =0; i < GameConstant.SHAPE_TILE_COLORS.Length; i++)
 		{
 			IndexCandiates.Add(i);
 		}
@@ -419,8 +419,8 @@ public class ShapeItemPanelController : MonoBehaviour
 		{
 			// Generate Random Object
 			shapePrefabIndex = UnityEngine.Random.Range(0, GameConstant.GAME_SHAPE_COUNT);
-			// A complex index is swapped for a simple one with chance 1/3; with 20 shapes of which
-			// 10 are simple, a complex shape comes up 10/20 × 2/3 = 1/3 of the time.
+			// A complex index is swapped for a simple one with chance 1/3; with 21 shapes of which
+			// 6 are simple, a complex shape comes up 15/21 × 2/3 = 10/21 of the time.
 			if(shapePrefabIndex > GameConstant.SIMPLE_GAME_SHAPE_COUNT-1)
 			{
 				if(UnityEngine.Random.Range(0,3) == 1)
@@ -435,9 +435,9 @@ public class ShapeItemPanelController : MonoBehaviour
 		}
 
 		// Prefab names count from one, so index 0 loads ShapItem1.
-		string spritePath = "Shape/ShapItem" + (shapePrefabIndex+1).ToString();
+		string shapePrefabPath = "Shape/ShapItem" + (shapePrefabIndex+1).ToString();
 		
-		GameObject ShapePrefab = Resources.Load<GameObject>(spritePath);
+		GameObject ShapePrefab = Resources.Load<GameObject>(shapePrefabPath);
 		float positionY = ShapePrefab.transform.localPosition.y;
 
 		GameObject shapeObject = Instantiate(ShapePrefab, Vector3.zero, Quaternion.identity) as GameObject;
