@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>One test a job of shared/JOBS.md, through the levels example/ builds and typed commands.</summary>
+/// <summary>One test a job the game offers, through the levels example/ builds and typed commands.</summary>
 public class JobTests : GameTest
 {
 	static string[] Slot (string screen, int slot)
